@@ -574,13 +574,11 @@ namespace JalvoRia.VBBarCode
         {
             get
             {
-                // The bar width is converted with dpiY unless rotated, which differs from the Unit
-                // and DpiX setters, where width belongs to the X axis.
-                double Dpi = dpiY;
+                double Dpi = dpiX;
                 if(rotate == Rotate.Rotate90 ||
                    rotate == Rotate.Rotate270)
                 {
-                    Dpi = dpiX;
+                    Dpi = dpiY;
                 }
                 return ConvertUnits.ConvertUnit(unit, Unit.Millimeter, barWidth, Dpi);
             }
@@ -661,11 +659,11 @@ namespace JalvoRia.VBBarCode
         {
             get
             {
-                double Dpi = dpiY;
+                double Dpi = dpiX;
                 if(rotate == Rotate.Rotate90 ||
                    rotate == Rotate.Rotate270)
                 {
-                    Dpi = dpiX;
+                    Dpi = dpiY;
                 }
                 return ConvertUnits.ConvertUnit(unit, Unit.Millimeter, element, Dpi);
             }
@@ -703,11 +701,11 @@ namespace JalvoRia.VBBarCode
         {
             get
             {
-                double Dpi = dpiY;
+                double Dpi = dpiX;
                 if(rotate == Rotate.Rotate90 ||
                    rotate == Rotate.Rotate270)
                 {
-                    Dpi = dpiX;
+                    Dpi = dpiY;
                 }
                 return ConvertUnits.ConvertUnit(unit, Unit.Millimeter, quiet, Dpi);
             }
@@ -776,11 +774,11 @@ namespace JalvoRia.VBBarCode
         {
             get
             {
-                double Dpi = dpiY;
+                double Dpi = dpiX;
                 if(rotate == Rotate.Rotate90 ||
                    rotate == Rotate.Rotate270)
                 {
-                    Dpi = dpiX;
+                    Dpi = dpiY;
                 }
                 return ConvertUnits.ConvertUnit(unit, Unit.Millimeter, charGap, Dpi);
             }

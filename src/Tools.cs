@@ -153,11 +153,10 @@ namespace JalvoRia.VBBarCode
             if(buf[0] == 0)        // Nothing to encode
                 return '0';
 
+            length = bufLen;
             bufLen = 0;
             foreach(char c in buf)
             {
-                // The parity of the remaining count is taken from the original string length, not
-                // the digit count, so non-digit characters shift which digits are doubled.
                 if(length % 2 != 0)
                 {
                     mult = (buf[bufLen++] - '0') * 2;
@@ -203,10 +202,11 @@ namespace JalvoRia.VBBarCode
             if(buf[0] == 0)        // Nothing to encode
                 return '0';
 
+            length = bufLen;
             bufLen = 0;
             foreach(char c in buf)
             {
-                // Counting from the last character, positions in odd places carry the weight. For
+                // Counting from the last digit, positions in odd places carry the weight. For
                 // example, with 1234 and weight 3, (4 + 2) * 3 + (3 + 1) = 22, which gives check
                 // digit 8.
                 if(length % 2 != 0)

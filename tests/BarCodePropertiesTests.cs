@@ -172,6 +172,25 @@ namespace JalvoRia.VBBarCode.Tests
             p.DpiX = 192;
             Assert.Equal(10, p.Element);
             Assert.Equal(20, p.BarHeight);
+
+            p.DpiY = 288;
+            Assert.Equal(30, p.Element);
+            Assert.Equal(20, p.BarHeight);
+        }
+
+        [Fact]
+        public void TheXSizesKeepTheirLengthOverSeveralDpiXChanges()
+        {
+            BarCodeProperties p = new BarCodeProperties();
+            p.Element = 10;
+            p.CharGap = 10;
+            p.Quiet = 10;
+            p.BarWidth = 10;
+
+            p.DpiX = 192;
+            Assert.Equal(2.646, p.InternalElement, 3);
+            p.DpiX = 300;
+            Assert.Equal(new[] { 31.0, 31, 31, 31 }, new[] { p.Element, p.CharGap, p.Quiet, p.BarWidth });
         }
 
         [Fact]

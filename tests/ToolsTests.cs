@@ -15,6 +15,16 @@ namespace JalvoRia.VBBarCode.Tests
         }
 
         [Fact]
+        public void NonDigitsAreIgnored()
+        {
+            Assert.Equal('8', Tools.Modulus10Weight3("12-34"));
+            Assert.Equal('3', Tools.Runes("799-2739871"));
+            Assert.Equal('2', Tools.SevenCheckDR("1-00"));
+            Assert.Equal('1', Tools.Modulus11("12-3456"));
+            Assert.Equal('7', Tools.Modulus11("1234-5"));   // five digits: Modulus10Weight3
+        }
+
+        [Fact]
         public void NoDigitsGiveZero()
         {
             Assert.Equal('0', Tools.Modulus10Weight2("ab"));
