@@ -145,37 +145,24 @@ namespace JalvoRia.VBBarCode.Tests
             Assert.Equal(25.4, p.BarHeight, 9);    // along X: 96 dpi
         }
 
-        [Fact]
-        public void DpiKeepsThePhysicalLengthAlongItsAxis()
+        [Theory]
+        [InlineData(Rotate.Rotate0, 20, 10, 20, 30)]
+        [InlineData(Rotate.Rotate90, 10, 20, 30, 20)]
+        public void DpiKeepsThePhysicalLengthAlongItsAxis(Rotate rotate, double element192, double height192,
+            double element288, double height288)
         {
             BarCodeProperties p = new BarCodeProperties();
             p.Element = 10;
             p.BarHeight = 10;
+            p.Rotate = rotate;
 
             p.DpiX = 192;
-            Assert.Equal(20, p.Element);
-            Assert.Equal(10, p.BarHeight);
+            Assert.Equal(element192, p.Element);
+            Assert.Equal(height192, p.BarHeight);
 
             p.DpiY = 288;
-            Assert.Equal(20, p.Element);
-            Assert.Equal(30, p.BarHeight);
-        }
-
-        [Fact]
-        public void RotationBy90SwapsTheAxesOfDpi()
-        {
-            BarCodeProperties p = new BarCodeProperties();
-            p.Element = 10;
-            p.BarHeight = 10;
-            p.Rotate = Rotate.Rotate90;
-
-            p.DpiX = 192;
-            Assert.Equal(10, p.Element);
-            Assert.Equal(20, p.BarHeight);
-
-            p.DpiY = 288;
-            Assert.Equal(30, p.Element);
-            Assert.Equal(20, p.BarHeight);
+            Assert.Equal(element288, p.Element);
+            Assert.Equal(height288, p.BarHeight);
         }
 
         [Fact]
