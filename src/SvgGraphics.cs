@@ -93,7 +93,7 @@ namespace JalvoRia.VBBarCode
         /// </summary>
         public void DrawString(string s, Font font, Brush brush, PointF pt)
         {
-            float size = font.SizeInPoints / 72 * this.DpiY / this.PageScale(1, this.DpiY);
+            float size = font.SizeInPoints / 72 * this.DpiY / this.PageScale(this.DpiY);
             float ascent = size * font.FontFamily.GetCellAscent(font.Style) / font.FontFamily.GetEmHeight(font.Style);
             this.elements.AppendFormat(CultureInfo.InvariantCulture,
                 "<text x=\"{0}\" y=\"{1}\" font-family=\"{2}\" font-size=\"{3}\"{4}{5}>{6}</text>\n",
@@ -114,14 +114,14 @@ namespace JalvoRia.VBBarCode
         /// <summary>
         /// SVG pixels in one PageUnit.
         /// </summary>
-        private float PageScale(float value, float dpi)
+        private float PageScale(float dpi)
         {
-            return (float)(ConvertUnits.ConvertGraphicsUnit(this.PageUnit, Unit.Inch, value, dpi) * dpi);
+            return (float)(ConvertUnits.ConvertGraphicsUnit(this.PageUnit, Unit.Inch, 1, dpi) * dpi);
         }
 
         private string Attributes(Brush brush)
         {
-            Matrix m = new Matrix(this.PageScale(1, this.DpiX), 0, 0, this.PageScale(1, this.DpiY), 0, 0);
+            Matrix m = new Matrix(this.PageScale(this.DpiX), 0, 0, this.PageScale(this.DpiY), 0, 0);
             m.Multiply(this.transform);
             m.Rotate(this.angle);
             float[] e = m.Elements;
