@@ -510,7 +510,7 @@ namespace JalvoRia.VBBarCode
                 }
                 // In pixel units the size is truncated to a whole number, so 2.9 px is stored as
                 // 2.
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     barHeight = (int)value;
                 }
@@ -556,7 +556,7 @@ namespace JalvoRia.VBBarCode
                     errorNo = ErrorNo.BarWidth;
                     return;
                 }
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     barWidth = (int)value;
                 }
@@ -641,7 +641,7 @@ namespace JalvoRia.VBBarCode
                     errorNo = ErrorNo.Element;
                     return;
                 }
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     element = (int)value;
                 }
@@ -683,7 +683,7 @@ namespace JalvoRia.VBBarCode
                     errorNo = ErrorNo.Quiet;
                     return;
                 }
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     quiet = (int)value;
                 }
@@ -756,7 +756,7 @@ namespace JalvoRia.VBBarCode
                     errorNo = ErrorNo.CharGap;
                     return;
                 }
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     charGap = (int)value;
                 }
@@ -794,7 +794,7 @@ namespace JalvoRia.VBBarCode
                     errorNo = ErrorNo.CharSize;
                     return;
                 }
-                if((int)unit == (int)Unit.Pixel)
+                if(unit == Unit.Pixel)
                 {
                     charSize = (int)value;
                 }

@@ -162,7 +162,7 @@ namespace JalvoRia.VBBarCode
                 case Unit.Inch:
                     return value / resolution;
                 case Unit.Point:
-                    return (double)(value * 72 / resolution);
+                    return value * 72 / resolution;
                 default:
                     return value;
             }
@@ -210,7 +210,7 @@ namespace JalvoRia.VBBarCode
                 case Unit.Inch:
                     return value / 25.4;
                 case Unit.Point:
-                    return (double)(value * 72 / 25.4);
+                    return value * 72 / 25.4;
                 default:
                     return value;
             }
@@ -262,7 +262,7 @@ namespace JalvoRia.VBBarCode
                 case Unit.Millimeter:
                     return value * 25.4;
                 case Unit.Point:
-                    return (double)(value * 72);
+                    return value * 72;
                 default:
                     return value;
             }
@@ -283,9 +283,9 @@ namespace JalvoRia.VBBarCode
                     // 10 pt at 96 dpi is 13.33 px, which rounds to 13.
                     return (int)((value * resolution / 72) + 0.51);
                 case Unit.Millimeter:
-                    return (double)(value * 25.4 / 72);
+                    return value * 25.4 / 72;
                 case Unit.Inch:
-                    return (double)(value / 72);
+                    return value / 72;
                 default:
                     return value;
             }
@@ -333,11 +333,11 @@ namespace JalvoRia.VBBarCode
                     // 75 display units count as one inch here, so 75 units at 96 dpi give 96 px.
                     return (int)((value * resolution / 75) + 0.51);
                 case Unit.Millimeter:
-                    return (double)(value * 25.4 / 75);
+                    return value * 25.4 / 75;
                 case Unit.Inch:
-                    return (double)(value / 75);
+                    return value / 75;
                 case Unit.Point:
-                    return (double)(value * 72 / 75);
+                    return value * 72 / 75;
                 default:
                     return value;
             }
@@ -359,11 +359,11 @@ namespace JalvoRia.VBBarCode
                     // 300 units give 25.4 mm or 72 pt.
                     return (int)((value * resolution / 300) + 0.51);
                 case Unit.Millimeter:
-                    return (double)(value * 25.4 / 300);
+                    return value * 25.4 / 300;
                 case Unit.Inch:
-                    return (double)(value / 300);
+                    return value / 300;
                 case Unit.Point:
-                    return (double)(value * 72 / 300);
+                    return value * 72 / 300;
                 default:
                     return value;
             }
