@@ -363,41 +363,33 @@ namespace JalvoRia.VBBarCode
                    this.rotate == Rotate.Rotate180)
                 {
                     // 値の変換
-                    double cvtval = 0;
                     if(element != 0)
                     {
-                        cvtval = InternalElement;
-                        Element = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        Element = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalElement, value);
                     }
                     if(charGap != 0)
                     {
-                        cvtval = InternalCharGap;
-                        CharGap = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        CharGap = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalCharGap, value);
                     }
                     if(quiet != 0)
                     {
-                        cvtval = InternalQuiet;
-                        Quiet = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        Quiet = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalQuiet, value);
                     }
                     if(barWidth != 0)
                     {
-                        cvtval = InternalBarWidth;
-                        BarWidth = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        BarWidth = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalBarWidth, value);
                     }
                 }
                 else
                 {
                     // 値の変換
-                    double cvtval = 0;
                     if(barHeight != 0)
                     {
-                        cvtval = InternalBarHeight;
-                        BarHeight = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        BarHeight = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalBarHeight, value);
                     }
                     if(charSize != 0)
                     {
-                        cvtval = InternalCharSize;
-                        CharSize = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        CharSize = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalCharSize, value);
                     }
                 }
                 dpiX = value;
@@ -425,41 +417,33 @@ namespace JalvoRia.VBBarCode
                    this.rotate == Rotate.Rotate180)
                 {
                     // 値の変換
-                    double cvtval = 0;
                     if(barHeight != 0)
                     {
-                        cvtval = InternalBarHeight;
-                        BarHeight = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        BarHeight = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalBarHeight, value);
                     }
                     if(charSize != 0)
                     {
-                        cvtval = InternalCharSize;
-                        CharSize = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        CharSize = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalCharSize, value);
                     }
                 }
                 else
                 {
                     // 値の変換
-                    double cvtval = 0;
                     if(element != 0)
                     {
-                        cvtval = InternalElement;
-                        Element = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        Element = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalElement, value);
                     }
                     if(charGap != 0)
                     {
-                        cvtval = InternalCharGap;
-                        CharGap = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        CharGap = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalCharGap, value);
                     }
                     if(quiet != 0)
                     {
-                        cvtval = InternalQuiet;
-                        Quiet = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        Quiet = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalQuiet, value);
                     }
                     if(barWidth != 0)
                     {
-                        cvtval = InternalBarWidth;
-                        BarWidth = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, cvtval, value);
+                        BarWidth = ConvertUnits.ConvertUnit(Unit.Millimeter, unit, InternalBarWidth, value);
                     }
                 }
                 dpiY = value;
@@ -1259,7 +1243,6 @@ namespace JalvoRia.VBBarCode
                 {
                     this.font.Dispose();
                 }
-                this.font = null;
                 this.font = value;
             }
             get { return font; }
