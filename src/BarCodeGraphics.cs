@@ -83,23 +83,21 @@ namespace JalvoRia.VBBarCode
             }
         }
 
-        public void FillRectangle(Brush brush, float sx, float sy, float ex, float ey)
+        public void FillRectangle(Brush brush, float x, float y, float width, float height)
         {
             switch (this.graphicsMode)
             {
                 case GraphicsMode.Graphics:
 
                     {
-                        // Graphics.FillRectangle treats the last two arguments as width and
-                        // height, not as an end point.
-                        this.graphics.FillRectangle(brush, sx, sy, ex, ey);
+                        this.graphics.FillRectangle(brush, x, y, width, height);
                         break;
                     }
 
                 case GraphicsMode.SVG:
 
                     {
-                        this.svgGraphics.FillRectangle(brush, sx, sy, ex, ey);
+                        this.svgGraphics.FillRectangle(brush, x, y, width, height);
                         break;
                     }
 

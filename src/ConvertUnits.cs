@@ -126,20 +126,20 @@ namespace JalvoRia.VBBarCode
 
         public static double ConvertFromFontSize(System.Drawing.Font sourceFont)
         {
-            // 1 Let's get a font
+            // Let's get a font
             FontFamily fontfamily = new FontFamily(sourceFont.Name);
 
-            // 2 Let's get the Em-Height of this font
-            double i = fontfamily.GetEmHeight(sourceFont.Style);
+            // Let's get the Em-Height of this font
+            double emHeight = fontfamily.GetEmHeight(sourceFont.Style);
 
-            // 3 Let's get the line spacing of this font.
-            double j = fontfamily.GetLineSpacing(sourceFont.Style);
+            // Let's get the line spacing of this font.
+            double lineSpacing = fontfamily.GetLineSpacing(sourceFont.Style);
 
-            // 4 Dispose resources
+            // Dispose resources
             fontfamily.Dispose();
 
-            // 5 Now we can calculate the ratio of line spacing to Em-Height.
-            return j / i;
+            // Now we can calculate the ratio of line spacing to Em-Height.
+            return lineSpacing / emHeight;
         }
         #region Private convert method
 
